@@ -23,7 +23,7 @@ public class CamTargetPosController : Singleton<CamTargetPosController>
     // Update is called once per frame
     public void Update()
     {
-        if (gameManager.GameState != GameManager.State.GameInProgress) return;
+        if (gameManager.GameState != GameManager.State.Playing) return;
 
         float horizontalMove = Singleton<InputManager>.Instance.DeltaTouchX;
 

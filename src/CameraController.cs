@@ -39,7 +39,7 @@ public class CameraController : Singleton<CameraController>
         var gameState = gameManager.GameState;
 
         // The camera only follows during play and on the continue screen.
-        if (gameState == GameManager.State.GameInProgress || gameState == GameManager.State.ContinueGameScreen)
+        if (gameState == GameManager.State.Playing || gameState == GameManager.State.ContinueGameScreen)
         {
             UpdateCameraPosition();
         }

@@ -1,0 +1,7 @@
+public class AdsManager
+{
+    public enum AdType
+    {
+        Admob
+    }
+}

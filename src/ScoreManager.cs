@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScoreManager : Singleton<ScoreManager>
+{
+    [HideInInspector] public int CurrentScore;
+}
