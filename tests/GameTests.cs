@@ -96,7 +96,7 @@ public class GameTests
         Assert.Equal(BallController.State.Frozed, Ball.BallState);
         Assert.Equal(frozenAt, X("Ball"));
 
-        Run("state Failed");
+        Run("state Playing", "frames 30", "state Failed");
         Assert.Equal(BallController.State.Dead, Ball.BallState);
         Assert.Contains("[sound] Crush", output.ToString());
 
