@@ -25,6 +25,8 @@ public class GameTests
             Program.Run(command);
     }
 
+    static readonly string[] Elements = { "Portal", "Diamond", "Spike", "Hole" };
+
     static GameManager.State GameState => Singleton<GameManager>.Instance.GameState;
     static BallController Ball => Singleton<BallController>.Instance;
     static DiamondsManager Diamonds => Singleton<DiamondsManager>.Instance;
@@ -213,12 +215,12 @@ public class GameTests
     public void ElementsShowPastTheShowTrigger()
     {
         Run("frames 5");
-        Assert.Empty(Array.FindAll(new[] { "Portal", "Diamond", "Spike", "Hole" }, name => Component<GameElement>(name).visible));
+        Assert.Empty(Array.FindAll(Elements, name => Component<GameElement>(name).visible));
         Assert.Equal(0.8f, Component<BoxCollider>("Hole").size.x, 3);
         Assert.Equal(0.9f, Component<BoxCollider>("Hole").size.z, 3);
 
         Run("show Portal", "show Diamond", "show Spike", "show Hole");
-        foreach (var name in new[] { "Portal", "Diamond", "Spike", "Hole" })
+        foreach (var name in Elements)
             Assert.True(Component<Animator>(name).GetBool("isVisible"), name);
         Assert.True(Component<PortalController>("Portal").portalModel.enabled);
         Assert.True(Component<PortalController>("Portal").portalShadow.enabled);
