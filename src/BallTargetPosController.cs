@@ -37,13 +37,13 @@ public class BallTargetPosController : Singleton<BallTargetPosController>
         // outside; the move is then dropped.
         float newBorderDistance = Mathf.Abs(transform.position.x);
 
-        if (newBorderDistance < 2.2f)
+        if (newBorderDistance < BallController.BallMaxPosition)
         {
             Singleton<BallController>.Instance.ballIsNearBorder = true;
         }
 
         float ballBorderDistance = Mathf.Abs(newPos.x);
-        if (ballBorderDistance < 2.2f)
+        if (ballBorderDistance < BallController.BallMaxPosition)
         {
             Singleton<BallController>.Instance.ballIsNearBorder = false;
 
