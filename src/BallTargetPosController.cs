@@ -35,15 +35,15 @@ public class BallTargetPosController : Singleton<BallTargetPosController>
 
         // The flag ends up true only when the ball is inside ±2.2 and this move would take it
         // outside; the move is then dropped.
-        float newBorderDistance = Mathf.Abs(transform.position.x);
+        float ballBorderDistance = Mathf.Abs(transform.position.x);
 
-        if (newBorderDistance < BallController.BallMaxPosition)
+        if (ballBorderDistance < BallController.BallMaxPosition)
         {
             Singleton<BallController>.Instance.ballIsNearBorder = true;
         }
 
-        float ballBorderDistance = Mathf.Abs(newPos.x);
-        if (ballBorderDistance < BallController.BallMaxPosition)
+        float newBorderDistance = Mathf.Abs(newPos.x);
+        if (newBorderDistance < BallController.BallMaxPosition)
         {
             Singleton<BallController>.Instance.ballIsNearBorder = false;
 
