@@ -17,7 +17,7 @@ public class AdmobGDPRManager : MonoBehaviour
     /// 1 once the user has answered the consent form. 0, also read when the key is missing, means
     /// first launch. Each assignment is written to disk at once.
     /// </summary>
-    public static int SetUserConsent
+    public static int UserConsentSet
     {
         get
         {
@@ -60,7 +60,7 @@ public class AdmobGDPRManager : MonoBehaviour
         instance = this;
 
         // A stored value other than 0 or 1 leaves both panels as the scene set them.
-        if (SetUserConsent == 1) // submited
+        if (UserConsentSet == 1) // submited
         {
 
             consentform.SetActive(false);
@@ -68,7 +68,7 @@ public class AdmobGDPRManager : MonoBehaviour
             yield return new WaitForSeconds(0.5f);
             ShowBanner();
         }
-        else if (SetUserConsent == 0) // first time
+        else if (UserConsentSet == 0) // first time
         {
 
             consentform.SetActive(true);
@@ -80,7 +80,7 @@ public class AdmobGDPRManager : MonoBehaviour
     {
 
         // Marking the form as answered first means the next launch goes straight to the main UI.
-        SetUserConsent = 1;
+        UserConsentSet = 1;
         UserConsentChoice = 0;
         ShowBanner();
         consentform.SetActive(false);
@@ -90,7 +90,7 @@ public class AdmobGDPRManager : MonoBehaviour
 
     public void OnNO()
     {
-        SetUserConsent = 1;
+        UserConsentSet = 1;
         UserConsentChoice = 1;
         ShowBanner();
         consentform.SetActive(false);
